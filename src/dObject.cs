@@ -1,0 +1,3 @@
+// 共通オブジェクト用の名前空間
+namespace dObject {
+}

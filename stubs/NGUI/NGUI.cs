@@ -1,0 +1,130 @@
+// Stand-in for the NGUI user interface kit: widgets keep the state the scripts set (text, sprite
+// names, sizes), buttons run a click list, and UICamera delivers a tap as NGUI does (OnPress
+// down, OnPress up, then OnClick if the object is still selected), each with a copy to the
+// generic event handler. Nothing is drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+	public float alpha = 1f;
+	public int width, height;
+
+	public void SetDimensions(int w, int h) { width = w; height = h; }
+	public void MakePixelPerfect() { }
+}
+
+public class UILabel : UIWidget
+{
+	public string text = string.Empty;
+}
+
+public class UIBasicSprite : UIWidget
+{
+	public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
+	public Type type;
+}
+
+public class UISprite : UIBasicSprite
+{
+	public string spriteName;
+}
+
+public class UISpriteAnimation : MonoBehaviour
+{
+	public string namePrefix;
+}
+
+public class UIGrid : MonoBehaviour { }
+
+public class TweenScale : MonoBehaviour { }
+
+public class UIButton : MonoBehaviour
+{
+	public string normalSprite;
+	/// <summary>What a click runs (the inspector's On Click list; the scene fills it).</summary>
+	public List<Action> onClick = new List<Action>();
+	public bool isEnabled = true;
+
+	/// <summary>Refreshes the button's state from its collider.</summary>
+	public void OnEnabled()
+	{
+		var box = GetComponent<BoxCollider>();
+		isEnabled = box == null || box.enabled;
+	}
+
+	private void OnClick()
+	{
+		foreach (var action in onClick.ToArray()) action();
+	}
+}
+
+public class UICenterOnChild : MonoBehaviour
+{
+	public GameObject centeredObject;
+
+	public void CenterOn(Transform target) { centeredObject = target.gameObject; }
+}
+
+public class UIScrollView : MonoBehaviour
+{
+	public delegate void OnDragNotification();
+	public OnDragNotification onDragStarted;
+	public OnDragNotification onStoppedMoving;
+	public UICenterOnChild centerOnChild;
+
+	public void ResetPosition() { }
+
+	/// <summary>A drag that comes to rest centred on target.</summary>
+	public void Drag(Transform target)
+	{
+		onDragStarted?.Invoke();
+		centerOnChild.CenterOn(target);
+		onStoppedMoving?.Invoke();
+	}
+}
+
+public static class NGUITools
+{
+	public static float soundVolume = 1f;
+}
+
+public class UICamera : MonoBehaviour
+{
+	public class MouseOrTouch
+	{
+		public GameObject current;
+	}
+
+	public static GameObject genericEventHandler;
+	public static GameObject selectedObject;
+	public static MouseOrTouch currentTouch = new MouseOrTouch();
+
+	/// <summary>True when the object is active in the hierarchy and its collider enabled.</summary>
+	public static bool CanTap(GameObject go)
+	{
+		var box = go.GetComponent<BoxCollider>();
+		return go.activeInHierarchy && box != null && box.enabled;
+	}
+
+	/// <summary>Presses the object, holds it for the given engine time, and releases it.</summary>
+	public static bool Tap(GameObject go, float holdSeconds = 0f)
+	{
+		if (!CanTap(go)) return false;
+		currentTouch.current = go;
+		selectedObject = go;
+		Notify(go, "OnPress", true);
+		for (int i = 0; i < Math.Round(holdSeconds * Engine.FramesPerSecond); i++) Engine.Step();
+		Notify(go, "OnPress", false);
+		if (selectedObject == go) Notify(go, "OnClick");
+		Engine.Flush();
+		return true;
+	}
+
+	private static void Notify(GameObject go, string message, params object[] args)
+	{
+		Engine.Send(go, message, args);
+		if (genericEventHandler) Engine.Send(genericEventHandler, message, args);
+	}
+}
