@@ -86,6 +86,7 @@ namespace UnityEngine
 		/// wakes every active object in creation order and runs the first Starts.</summary>
 		public static void Load(Action build)
 		{
+			Unload();
 			buildScene = build;
 			loading = true;
 			try { build(); } finally { loading = false; }
@@ -100,12 +101,16 @@ namespace UnityEngine
 		{
 			if (!reloadPending) return;
 			reloadPending = false;
+			Load(buildScene);
+		}
+
+		private static void Unload()
+		{
 			foreach (var go in objects.ToArray()) { foreach (var c in go.components) c.destroyed = true; go.destroyed = true; }
 			objects.Clear();
 			invokes.Clear();
 			coroutines.Clear();
 			startQueue.Clear();
-			Load(buildScene);
 		}
 
 		internal static void RequestReload() { reloadPending = true; }

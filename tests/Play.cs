@@ -1,0 +1,52 @@
+// Test helpers: each test runs the host's scene on a fresh temporary save folder.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play : IDisposable
+{
+	protected readonly string save = Directory.CreateTempSubdirectory("neko").FullName;
+
+	protected Play()
+	{
+		Application.persistentDataPath = save;
+		UM_InAppPurchaseManager.answerPaid = false;
+		Engine.exceptions.Clear();
+		UnityEngine.Random.InitState(7);
+	}
+
+	/// <summary>Starts the game; with tutorialDone the save says the tutorial was finished.</summary>
+	protected void Start(bool tutorialDone = true)
+	{
+		if (tutorialDone) PlayerPrefs.SetInt("PlayerPrefsTutorial", 0);
+		Game.Start();
+		Game.Wait(3);
+	}
+
+	protected static GameManager GM { get { return GameManager.Instance; } }
+	protected static void Wait(float seconds) { Game.Wait(seconds); }
+	protected static void Tap(params string[] names) { foreach (var n in names) Assert.True(Game.Tap(n), "could not tap " + n); }
+	protected static bool CanTap(string name) { return UICamera.CanTap(Game.Find(name)); }
+	protected static string Text(string name) { return Game.Find(name).GetComponent<UILabel>().text; }
+	protected static bool Active(string name) { return Game.Find(name).activeInHierarchy; }
+	protected static T Get<T>(string name) where T : class { return Game.Find(name).GetComponent<T>(); }
+	protected static object Field(object target, string field)
+	{
+		for (var t = target.GetType(); t != null; t = t.BaseType)
+		{
+			var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
+			if (f != null) return f.GetValue(target);
+		}
+		throw new MissingFieldException(field);
+	}
+
+	public virtual void Dispose()
+	{
+		Assert.Empty(Engine.exceptions);
+		Directory.Delete(save, true);
+	}
+}
