@@ -35,7 +35,7 @@ public static partial class Scene
 		var frame = Sprite("frame", t);
 		frame.gameObject.SetActive(false);
 		Add<BgValid>(frame.gameObject, ("frame", frame), ("bg", Sprite("frameBg", frame.transform)), ("fix", 10));
-		var close = Button("closeButton", t, hide);
+		var close = Button("closeButton", frame.transform, hide);
 		close.SetActive(false);
 		var cutIn = Obj("returnCutIn", t, false);
 		cutIn.AddComponent<Animation>().clip = "returnCutIn";

@@ -1404,13 +1404,15 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 
 	public void BuyItem(){
 		if (selectItemNum == 0) {
-			addConsumeItem1();
 			// A negative amount means a spend: item 1 costs 1 paid currency, item 2 costs 2. The
-			// item is added before the balance check, and a failed spend is not reported.
-			useCurrencyCharge(-1);
+			// item is given only when the spend succeeds.
+			if (useCurrencyCharge(-1)) {
+				addConsumeItem1();
+			}
 		} else {
-			addConsumeItem2();
-			useCurrencyCharge(-2);
+			if (useCurrencyCharge(-2)) {
+				addConsumeItem2();
+			}
 		}
 
 		shopManager.ChangeDetail ();

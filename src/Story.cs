@@ -9,6 +9,7 @@ public class Story : MonoBehaviour {
 
   // オープニング開始
   public void ShowOpening() {
+    openning.SetActive(true);
   }
 
   // エリア遷移トーク開始
