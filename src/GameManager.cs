@@ -631,6 +631,8 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 
 		PlayerPrefs.SetInt ("PlayerPrefsRank", rank);
 		PlayerPrefs.SetInt ("PlayerPrefsMaxOwnedCount", maxOwnedCount);
+		UpdateRank ();
+		UpdateOwned ();
 
 		// Looked up after clamping, so at the cap the rank-24 cat can be added to a list again.
 		int tmp = releaseRankChara[rank];

@@ -108,9 +108,11 @@ public class UICamera : MonoBehaviour
 		return go.activeInHierarchy && box != null && box.enabled;
 	}
 
-	/// <summary>Presses the object, holds it for the given engine time, and releases it.</summary>
+	/// <summary>Presses the object, holds it for the given engine time, and releases it. Input comes
+	/// in a frame, so the Starts still due run first.</summary>
 	public static bool Tap(GameObject go, float holdSeconds = 0f)
 	{
+		Engine.RunStarts();
 		if (!CanTap(go)) return false;
 		currentTouch.current = go;
 		selectedObject = go;

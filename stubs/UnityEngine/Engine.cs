@@ -192,7 +192,7 @@ namespace UnityEngine
 				if (child.gameObject.activeSelf) HierarchyChanged(child.gameObject, nowActive);
 		}
 
-		private static void RunStarts()
+		internal static void RunStarts()
 		{
 			while (true)
 			{
