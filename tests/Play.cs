@@ -27,6 +27,24 @@ public abstract class Play : IDisposable
 		Game.Wait(3);
 	}
 
+	/// <summary>Saves owned cats: counts, idle counts and levels of the 18 cats, by index.</summary>
+	protected static void Cats(int[] count, int[] idle, int[] level)
+	{
+		PlayerPrefsX.SetIntArray("PlayerPrefsCharacters", Pad(count));
+		PlayerPrefsX.SetIntArray("PlayerPrefsWaitCharacters", Pad(idle));
+		PlayerPrefsX.SetIntArray("PlayerPrefsCharactersLv", Pad(level));
+	}
+
+	private static int[] Pad(int[] values) { return values.Concat(new int[18 - values.Length]).ToArray(); }
+
+	/// <summary>Captures what the game prints until disposed.</summary>
+	protected static StringWriter Output()
+	{
+		var writer = new StringWriter();
+		Console.SetOut(writer);
+		return writer;
+	}
+
 	protected static GameManager GM { get { return GameManager.Instance; } }
 	protected static void Wait(float seconds) { Game.Wait(seconds); }
 	protected static void Tap(params string[] names) { foreach (var n in names) Assert.True(Game.Tap(n), "could not tap " + n); }
@@ -46,6 +64,7 @@ public abstract class Play : IDisposable
 
 	public virtual void Dispose()
 	{
+		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
 		Assert.Empty(Engine.exceptions);
 		Directory.Delete(save, true);
 	}
