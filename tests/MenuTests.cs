@@ -30,7 +30,7 @@ public class MenuTests : Play
 		Tap("talkButton");
 		Wait(1);
 		Assert.False(Active("talk"));
-		Assert.Null(GM.GetComponent<DialogManager>()?.dialog);
+		Assert.Null(Get<DialogManager>("Dialogs").dialog);
 		Assert.True(CanTap("storyBackButton"));
 	}
 
