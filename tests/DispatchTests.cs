@@ -201,3 +201,79 @@ public class DispatchTests : Play
 		Assert.Equal(7, GM.getNowArea());
 	}
 }
+
+public class TutorialAndTimeTests : Play
+{
+	[Fact]
+	public void TheTutorialRunsFromItsFirstLineToItsLastAndIsNotShownAgain()
+	{
+		Start(tutorialDone: false);
+		void Next(int times) { for (int i = 0; i < times; i++) Tap("nexttalkButton"); }
+		Next(4);
+		Assert.False(Game.Tap("dispatchNaviButton") && Active("dispatch"));
+		Next(1);
+		Tap("dispatchNaviButton");
+		Wait(4);
+		Next(1);
+		Tap("PinButton_area1_16", "dispatchButton");
+		Next(2);
+		for (int i = 0; i < 20; i++) Tap("plusButton01");
+		Tap("dispatchButton");
+		Next(4);
+		Tap("PinButton_area1_16");
+		Next(2);
+		Tap("Item100Button", "useItemButton");
+		Wait(2);
+		Tap("PinButton_area1_16");
+		Assert.Equal("支配率     14%", Text("possessionLabel"));
+		Next(11);
+		Tap("HomeButton");
+		Wait(4);
+		Next(3);
+		Tap("scoutButton4");
+		Next(2);
+		Tap("joinButton");
+		Assert.Equal(1, GM.getCharaCount(4));
+		Next(6);
+		Assert.Equal("レッツ ねこのやぼう！", Text("tLabel"));
+		Next(1);
+		Assert.False(GM.tutorialFlag);
+		Assert.Null(UICamera.genericEventHandler);
+
+		Game.Quit();
+		Application.persistentDataPath = save;
+		Game.Start();
+		Assert.False(GM.tutorialFlag);
+		Assert.Null(Game.Find("tLabel"));
+	}
+
+	private static int TeamTime() { return ((System.Collections.Generic.List<WardDispaData>)Field(GM, "wardDatas"))[16].dispatchTime; }
+
+	[Fact]
+	public void TimeAwayIsTakenOffTheTeamsAndTheBellAndOneNotificationIsScheduled()
+	{
+		var flags = new bool[23];
+		flags[16] = true;
+		PlayerPrefsX.SetBoolArray("PlayerPrefsDispaFlags", flags);
+		PlayerPrefs.SetInt("PlayerPrefsDispaTime16", 500);
+		PlayerPrefs.SetInt("PlayerPrefsDispaBonus16", 18);
+		PlayerPrefs.SetInt("PlayerPrefsBellTime", 300);
+		Start();
+		var notes = UM_NotificationController.Instance.scheduled;
+		Game.Execute("pause");
+		Assert.Equal(new[] { "ねこのやぼう: 派遣していたねこ達が帰ってきたようです！ (497 s)" }, notes);
+		PlayerPrefs.SetString("PrefsTimeStamp", DateTime.Now.AddSeconds(-100).ToString());
+		Game.Execute("resume");
+		Assert.Empty(notes);
+		Assert.InRange(TeamTime(), 395, 397);
+		Assert.InRange((int)Field(GM, "bellTime"), 195, 197);
+
+		Game.Quit();
+		PlayerPrefs.SetString("PrefsTimeStamp", DateTime.Now.AddSeconds(-200).ToString());
+		PlayerPrefs.SetInt("PlayerPrefsPush", 0);
+		Game.Start();
+		Assert.InRange(TeamTime(), 195, 197);
+		Game.Execute("pause");
+		Assert.Empty(notes);
+	}
+}
