@@ -14,10 +14,11 @@ public static partial class Scene
 	}
 
 	// The name plate, the cat and its sprite animation that most dialogs show.
-	private static (string, object)[] CatSprites(GameObject d, string nameField = "name", string animeField = "spAnime")
+	private static (string, object)[] CatSprites(GameObject d, bool namePlate = true, string animeField = "spAnime")
 	{
 		var chara = Sprite("chara", d.transform);
-		return new (string, object)[] { (nameField, Sprite("name", d.transform)), ("chara", chara), (animeField, chara.gameObject.AddComponent<UISpriteAnimation>()) };
+		var sprites = new (string, object)[] { ("chara", chara), (animeField, chara.gameObject.AddComponent<UISpriteAnimation>()) };
+		return namePlate ? sprites.Append(("name", Sprite("name", d.transform))).ToArray() : sprites;
 	}
 
 	private static T Add<T>(GameObject go, (string, object)[] first, params (string, object)[] rest) where T : Component, new()
@@ -131,7 +132,7 @@ public static partial class Scene
 		Button("okButton", dLevelUPResult.transform, hide);
 
 		var dGoodBye = Dialog(t, "dGoodBye", "このねことお別れしますか？");
-		Add<dGoodBye>(dGoodBye, CatSprites(dGoodBye, "unusedName", "charaAnime").Skip(1).ToArray());
+		Add<dGoodBye>(dGoodBye, CatSprites(dGoodBye, false, "charaAnime"));
 		Button("okButton", dGoodBye.transform, gm.OnGoodByeChara);
 		Button("cancelButton", dGoodBye.transform, hide);
 		var dGoodByeResult = Dialog(t, "dGoodByeResult", "ねこが旅立ちました");
@@ -139,7 +140,7 @@ public static partial class Scene
 		Button("okButton", dGoodByeResult.transform, hide);
 		var dGoodByeNotIn = Dialog(t, "dGoodByeNotIn", "このねこはいません");
 		var dGoodByeAbsent = Dialog(t, "dGoodByeAbsent", "このねこは今はけん中です");
-		Add<dGoodByeFailed>(dGoodByeAbsent, CatSprites(dGoodByeAbsent, "unusedName", "charaAnime").Skip(1).ToArray());
+		Add<dGoodByeFailed>(dGoodByeAbsent, CatSprites(dGoodByeAbsent, false, "charaAnime"));
 
 		var dBuyItem = Dialog(t, "dBuyItem", "ねこかんでアイテムを買いますか？");
 		Button("okButton", dBuyItem.transform, gm.BuyItem, hide);

@@ -22,7 +22,7 @@ public static class Game
 			case "wait": Wait(Seconds(words[1])); break;
 			case "show": Console.Write(Show()); break;
 			case "pause": Engine.Broadcast("OnApplicationPause", true); break;
-			case "resume": Engine.Broadcast("OnApplicationPause", false); Engine.Flush(); break;
+			case "resume": Engine.Broadcast("OnApplicationPause", false); break;
 			case "quit": Quit(); return false;
 			default: Console.WriteLine("Commands: tap NAME, hold NAME SECONDS, drag SCROLLVIEW CHILD, wait SECONDS, show, pause, resume, quit"); break;
 		}
