@@ -6,27 +6,11 @@ using Xunit;
 
 public class DispatchTests : Play
 {
-	// A save with a team away in one ward.
-	private static void Away(int ward, int time, int charm, int acquire, int bonus, int[] charas, int[] escape)
-	{
-		var flags = new bool[23];
-		flags[ward] = true;
-		PlayerPrefsX.SetBoolArray("PlayerPrefsDispaFlags", flags);
-		PlayerPrefs.SetInt("PlayerPrefsDispaTime" + ward, time);
-		PlayerPrefs.SetInt("PlayerPrefsDispaCharm" + ward, charm);
-		PlayerPrefs.SetInt("PlayerPrefsDispaAcquire" + ward, acquire);
-		PlayerPrefs.SetInt("PlayerPrefsDispaBonus" + ward, bonus);
-		PlayerPrefsX.SetIntArray("PlayerPrefsDispaCharas" + ward, charas);
-		PlayerPrefsX.SetIntArray("PlayerPrefsEscapeCharas" + ward, escape);
-	}
-
 	private static void ToMap()
 	{
 		Tap("dispatchNaviButton");
 		Wait(4);
 	}
-
-	private static WardDispaData Ward(int ward) { return ((System.Collections.Generic.List<WardDispaData>)Field(GM, "wardDatas"))[ward]; }
 
 	// Taps through the story talks that are showing, line by line.
 	private static int ReadStories()
@@ -247,16 +231,10 @@ public class TutorialAndTimeTests : Play
 		Assert.Null(Game.Find("tLabel"));
 	}
 
-	private static int TeamTime() { return ((System.Collections.Generic.List<WardDispaData>)Field(GM, "wardDatas"))[16].dispatchTime; }
-
 	[Fact]
 	public void TimeAwayIsTakenOffTheTeamsAndTheBellAndOneNotificationIsScheduled()
 	{
-		var flags = new bool[23];
-		flags[16] = true;
-		PlayerPrefsX.SetBoolArray("PlayerPrefsDispaFlags", flags);
-		PlayerPrefs.SetInt("PlayerPrefsDispaTime16", 500);
-		PlayerPrefs.SetInt("PlayerPrefsDispaBonus16", 18);
+		Away(16, 500, 0, 0, 18, new[] { 0, 0, 0, 0 }, new[] { 0, 0, 0, 0 });
 		PlayerPrefs.SetInt("PlayerPrefsBellTime", 300);
 		Start();
 		var notes = UM_NotificationController.Instance.scheduled;
@@ -265,14 +243,14 @@ public class TutorialAndTimeTests : Play
 		PlayerPrefs.SetString("PrefsTimeStamp", DateTime.Now.AddSeconds(-100).ToString());
 		Game.Execute("resume");
 		Assert.Empty(notes);
-		Assert.InRange(TeamTime(), 395, 397);
+		Assert.InRange(Ward(16).dispatchTime, 395, 397);
 		Assert.InRange((int)Field(GM, "bellTime"), 195, 197);
 
 		Game.Quit();
 		PlayerPrefs.SetString("PrefsTimeStamp", DateTime.Now.AddSeconds(-200).ToString());
 		PlayerPrefs.SetInt("PlayerPrefsPush", 0);
 		Game.Start();
-		Assert.InRange(TeamTime(), 195, 197);
+		Assert.InRange(Ward(16).dispatchTime, 195, 197);
 		Game.Execute("pause");
 		Assert.Empty(notes);
 	}

@@ -52,14 +52,22 @@ public abstract class Play : IDisposable
 	protected static string Text(string name) { return Game.Find(name).GetComponent<UILabel>().text; }
 	protected static bool Active(string name) { return Game.Find(name).activeInHierarchy; }
 	protected static T Get<T>(string name) where T : class { return Game.Find(name).GetComponent<T>(); }
-	protected static object Field(object target, string field)
+	protected static object Field(object target, string field) { return Scene.FieldOf(target, field).GetValue(target); }
+
+	protected static WardDispaData Ward(int ward) { return ((System.Collections.Generic.List<WardDispaData>)Field(GM, "wardDatas"))[ward]; }
+
+	// A save with a team away in one ward.
+	protected static void Away(int ward, int time, int charm, int acquire, int bonus, int[] charas, int[] escape)
 	{
-		for (var t = target.GetType(); t != null; t = t.BaseType)
-		{
-			var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly);
-			if (f != null) return f.GetValue(target);
-		}
-		throw new MissingFieldException(field);
+		var flags = new bool[23];
+		flags[ward] = true;
+		PlayerPrefsX.SetBoolArray("PlayerPrefsDispaFlags", flags);
+		PlayerPrefs.SetInt("PlayerPrefsDispaTime" + ward, time);
+		PlayerPrefs.SetInt("PlayerPrefsDispaCharm" + ward, charm);
+		PlayerPrefs.SetInt("PlayerPrefsDispaAcquire" + ward, acquire);
+		PlayerPrefs.SetInt("PlayerPrefsDispaBonus" + ward, bonus);
+		PlayerPrefsX.SetIntArray("PlayerPrefsDispaCharas" + ward, charas);
+		PlayerPrefsX.SetIntArray("PlayerPrefsEscapeCharas" + ward, escape);
 	}
 
 	public virtual void Dispose()

@@ -106,7 +106,7 @@ namespace UnityEngine
 
 		internal override void DestroyNow()
 		{
-			if (owner.activeInHierarchy) Engine.Call(this, "OnDisable");
+			if (awoken && owner.activeInHierarchy) Engine.Call(this, "OnDisable");
 			Engine.StopCoroutines(this);
 			owner.components.Remove(this);
 			destroyed = true;
