@@ -32,7 +32,7 @@ public static partial class Scene
 		var dm = dialogRoot.AddComponent<DialogManager>();
 		var t = dialogRoot.transform;
 		Action hide = gm.HideDialog;
-		var black = Obj("black", t, false);
+		var black = Cover(Obj("black", t, false));
 		var frame = Sprite("frame", t);
 		frame.gameObject.SetActive(false);
 		Add<BgValid>(frame.gameObject, ("frame", frame), ("bg", Sprite("frameBg", frame.transform)), ("fix", 10));

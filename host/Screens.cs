@@ -109,13 +109,13 @@ public static partial class Scene
 	private static Story BuildStory(Transform root)
 	{
 		var s = Obj("Story", root);
-		var opening = Obj("opening", s.transform, false);
+		var opening = Cover(Obj("opening", s.transform, false));
 		Label("openingText", opening.transform).text = "ねこ達は考えた。ねこ好きのニンゲンを増やせば、おさかなをもっともらえるはず…";
 		Button("openingSkipButton", opening.transform, () => opening.SetActive(false));
 		var talk = Obj("talk", s.transform, false);
 		var ts = talk.AddComponent<talkStory>();
 		var tt = talk.transform;
-		var box = Button("talkButton", tt, ts.OnNextTalk).GetComponent<BoxCollider>();
+		var box = Cover(Button("talkButton", tt, ts.OnNextTalk)).GetComponent<BoxCollider>();
 		box.enabled = false;
 		var cats = new[] { "L", "C", "R" }.SelectMany(side =>
 		{

@@ -95,7 +95,7 @@ public class Dispatch : MonoBehaviour {
 
   public void ScaleDown() {
     // Zoom out stops once the x scale is at 0.6 or below.
-    if (this.map.localScale.x <= 0.6) {
+    if (this.map.localScale.x <= 0.6f) {
       return;
     }
     TransformExtension.ScaleDown(this.map, 0.1f);

@@ -327,6 +327,9 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 
 		PlayerPrefs.SetInt("PlayerPrefsTutorial", 0);
 		PlayerPrefs.Save();
+
+		// The tutorial's cats leave first, then the usual cycle follows.
+		OnStartDisappearCount();
 	}
 
 	public void ShowAdDispatch(){
@@ -444,9 +447,10 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 			
 		if (bellTime > 0) {
 			bellTime = Mathf.Max (0, bellTime - elapse);
-			// Restarts the countdown; if the bell reached 0 while away, BellCountStart starts a
-			// fresh 600-second cycle.
-			BellCountStart ();
+			// A bell that ran out while away is ready; one with time left goes on counting.
+			if (bellTime == 0) {
+				BellCountComplete ();
+			}
 		}
 	}
 	

@@ -71,7 +71,13 @@ public class Home : MonoBehaviour {
   public void OnDisappear() {
     foreach (var k in comeList) {
       waitList.Add(k);
-      StartCoroutine("FadeOutEnd", k);
+      // A hidden home can start no coroutine, so its cats go at once.
+      if (gameObject.activeInHierarchy) {
+        StartCoroutine("FadeOutEnd", k);
+      } else {
+        box[k].enabled = false;
+        scouts[k].SetActive(false);
+      }
     }
     comeList.Clear();
   }

@@ -23,8 +23,8 @@ public class HomeTests : Play
 		Assert.InRange(cats.Length, 2, 4);
 		Tap("settingButton");
 		Wait(40);
-		Assert.Equal(cats, Slots());
 		Tap("closeButton");
+		Assert.Equal(cats, Slots());
 		Wait(33);
 		Assert.Empty(Slots());
 
@@ -89,9 +89,10 @@ public class HomeTests : Play
 		Assert.Equal(3, GM.getCharaCount(0));
 
 		var home = Game.Find("home").GetComponent<Home>();
+		Tap("closeButton");
 		var slot = Slots()[0];
 		((int[])Field(home, "scoutList"))[slot.Last() - '1'] = 4;
-		Tap("closeButton", slot);
+		Tap(slot);
 		Assert.True(Active("dAlready"));
 	}
 

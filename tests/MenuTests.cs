@@ -70,7 +70,7 @@ public class MenuTests : Play
 		Tap("goodByeButton");
 		Assert.True(Active("dGoodByeNotIn"));
 		Game.Drag("bookScrollView", "3");
-		Tap("goodByeButton");
+		Tap("closeButton", "goodByeButton");
 		Assert.True(Active("dGoodByeAbsent"));
 	}
 
@@ -122,7 +122,7 @@ public class MenuTests : Play
 		Tap("openingSkipButton");
 		Assert.False(Active("opening"));
 		var output = Output();
-		Tap("settingButton", "urlButton", "restoreButton");
+		Tap("closeButton", "settingButton", "urlButton", "restoreButton");
 		Assert.Contains("[OpenURL] https://app.example/neko", output.ToString());
 
 		Game.Quit();

@@ -1,9 +1,10 @@
 // Stand-in for the NGUI user interface kit: widgets keep the state the scripts set (text, sprite
 // names, sizes), buttons run a click list, and UICamera delivers a tap as NGUI does (OnPress
 // down, OnPress up, then OnClick if the object is still selected), each with a copy to the
-// generic event handler. Nothing is drawn.
+// generic event handler, and only to what no full-screen collider covers. Nothing is drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -101,11 +102,31 @@ public class UICamera : MonoBehaviour
 	public static GameObject selectedObject;
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
 
-	/// <summary>True when the object is active in the hierarchy and its collider enabled.</summary>
+	/// <summary>Colliders that span the whole screen (the host names them): they catch every tap
+	/// on what is drawn behind them.</summary>
+	public static readonly List<BoxCollider> screenCovers = new List<BoxCollider>();
+
+	/// <summary>True when the object is active in the hierarchy, its collider enabled, and no
+	/// active screen cover is drawn in front of it.</summary>
 	public static bool CanTap(GameObject go)
 	{
 		var box = go.GetComponent<BoxCollider>();
-		return go.activeInHierarchy && box != null && box.enabled;
+		if (!go.activeInHierarchy || box == null || !box.enabled) return false;
+		var drawn = DrawingOrder();
+		return !screenCovers.Any(c => c && c.enabled && c.gameObject.activeInHierarchy && drawn.IndexOf(c.transform) > drawn.IndexOf(go.transform));
+	}
+
+	// Every object in the order NGUI draws it, the hierarchy depth first: later is in front.
+	private static List<Transform> DrawingOrder()
+	{
+		var order = new List<Transform>();
+		void Visit(Transform t)
+		{
+			order.Add(t);
+			for (int i = 0; i < t.childCount; i++) Visit(t.GetChild(i));
+		}
+		foreach (var go in Engine.Objects) if (go.transform.parent == null) Visit(go.transform);
+		return order;
 	}
 
 	/// <summary>Presses the object, holds it for the given engine time, and releases it. Input comes

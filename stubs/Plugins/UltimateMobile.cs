@@ -29,7 +29,7 @@ public class UM_NotificationController : SA_Singleton<UM_NotificationController>
 
 	public void CancelAllLocalNotifications()
 	{
-		if (scheduled.Count > 0) Console.WriteLine("[notification] cancelled " + scheduled.Count);
+		Console.WriteLine("[notification] cancel all");
 		scheduled.Clear();
 	}
 }

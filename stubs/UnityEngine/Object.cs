@@ -153,6 +153,7 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
+		public void SetAsLastSibling() { parentTransform?.children.Remove(this); parentTransform?.children.Add(this); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
