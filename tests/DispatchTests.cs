@@ -49,7 +49,7 @@ public class DispatchTests : Play
 		Tap("zoomInButton");
 		Assert.Equal(0.9f, map.localScale.x, 3);
 		for (int i = 0; i < 6; i++) Tap("zoomOutButton");
-		Assert.InRange(map.localScale.x, 0.45f, 0.6f);
+		Assert.Equal(0.6f, map.localScale.x, 3);
 	}
 
 	[Fact]
@@ -138,12 +138,15 @@ public class DispatchTests : Play
 		ToMap();
 		Tap("PinButton_area1_16");
 		Assert.Equal("北区はねこ好きでいっぱいにゃ！", Text("talkLabel"));
+		Wait(0.6f);
+		Assert.False(Game.Tap("PinButton_area1_14"));
 		Assert.Equal("chara_name0", Game.Find("nameFrame").transform.GetChild(0).GetComponent<UISprite>().spriteName);
 		Assert.Equal(4, ReadStories());
 		Assert.Equal("+500\n+77", Text("scoreLabel"));
 		Assert.Equal("支配率     100%", Text("possessionLabel"));
 		Assert.Equal(new[] { 18, 0, 0, 0, 1 }, GM.getWaitCharaCount().Take(5));
 		Assert.Equal("577", Text("cFreeLabel"));
+		Assert.False(Game.Tap("HomeButton"));
 		Tap("tweetResultButton");
 		Wait(1);
 		Assert.True(File.Exists(Path.Combine(save, "result_16.png")));
@@ -223,6 +226,12 @@ public class TutorialAndTimeTests : Play
 		Next(1);
 		Assert.False(GM.tutorialFlag);
 		Assert.Null(UICamera.genericEventHandler);
+		string[] Cats() { return Enumerable.Range(1, 4).Select(i => "scoutButton" + i).Where(Active).ToArray(); }
+		Assert.Equal(3, Cats().Length);
+		Wait(32);
+		Assert.Empty(Cats());
+		Wait(20);
+		Assert.InRange(Cats().Length, 2, 4);
 
 		Game.Quit();
 		Application.persistentDataPath = save;
@@ -236,7 +245,9 @@ public class TutorialAndTimeTests : Play
 	{
 		Away(16, 500, 0, 0, 18, new[] { 0, 0, 0, 0 }, new[] { 0, 0, 0, 0 });
 		PlayerPrefs.SetInt("PlayerPrefsBellTime", 300);
+		var output = Output();
 		Start();
+		Assert.Contains("[notification] cancel all", output.ToString());
 		var notes = UM_NotificationController.Instance.scheduled;
 		Game.Execute("pause");
 		Assert.Equal(new[] { "ねこのやぼう: 派遣していたねこ達が帰ってきたようです！ (497 s)" }, notes);
@@ -251,6 +262,9 @@ public class TutorialAndTimeTests : Play
 		PlayerPrefs.SetInt("PlayerPrefsPush", 0);
 		Game.Start();
 		Assert.InRange(Ward(16).dispatchTime, 195, 197);
+		Assert.False(Active("bellTimeBalloon"));
+		Wait(3);
+		Assert.True(CanTap("bellButton"));
 		Game.Execute("pause");
 		Assert.Empty(notes);
 	}

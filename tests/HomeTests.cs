@@ -34,6 +34,16 @@ public class HomeTests : Play
 		Tap("HomeButton");
 		Wait(3);
 		Assert.InRange(Slots().Length, 2, 4);
+
+		// Cats whose time ends while home is hidden are gone when it shows again.
+		var output = Output();
+		Tap("bookButton");
+		Wait(50);
+		Tap("HomeButton");
+		Wait(3);
+		var come = (System.Collections.Generic.List<int>)Field(Get<Home>("home"), "comeList");
+		Assert.Equal(come.Select(k => "scoutButton" + (k + 1)).OrderBy(s => s), Slots());
+		Assert.DoesNotContain("Error", output.ToString());
 	}
 
 	[Fact]

@@ -57,7 +57,9 @@ public class MenuTests : Play
 		Assert.True(Game.Drag("bookScrollView", "0"));
 		Tap("levelUpButton");
 		Assert.Equal("おさかなを50匹消費して\nレベルアップしますか？", Text("infoLabel"));
-		Tap("levelButton", "okButton", "levelUpButton");
+		Tap("levelButton", "okButton");
+		Assert.StartsWith("Lv.2", Text("detailLabelBefore"));
+		Tap("levelUpButton");
 		Assert.Equal(2, GM.getCharaLv(0));
 		Assert.Equal("70", Text("cFreeLabel"));
 		Assert.False(CanTap("levelButton"));

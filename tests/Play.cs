@@ -15,6 +15,7 @@ public abstract class Play : IDisposable
 	{
 		Application.persistentDataPath = save;
 		UM_InAppPurchaseManager.answerPaid = false;
+		UM_NotificationController.Instance.scheduled.Clear();
 		Engine.exceptions.Clear();
 		UnityEngine.Random.InitState(7);
 	}

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,9 @@ public class StartTests : Play
 		Assert.StartsWith("ようこそ！", Text("tLabel"));
 		Tap("nexttalkButton");
 		Assert.StartsWith("今日からあなたは", Text("tLabel"));
+		var output = Output();
+		Assert.True(new[] { "tap", "hold nexttalkButton", "wait x" }.All(Game.Execute));
+		Assert.Equal(3, output.ToString().Split("Commands: tap NAME").Length - 1);
 
 		Game.Quit();
 		Application.persistentDataPath = save;
