@@ -14,26 +14,29 @@ public static class Game
 	{
 		var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return true;
-		// A line without the words its command needs gets the usage line.
-		int needed = words[0] == "hold" || words[0] == "drag" ? 3 : words[0] == "tap" || words[0] == "wait" ? 2 : 1;
-		bool timed = words[0] == "hold" || words[0] == "wait";
-		float seconds = 0f;
-		if (words.Length < needed || timed && !float.TryParse(words[needed - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-			words[0] = "usage";
-		switch (words[0])
+		try
 		{
-			case "tap": Tap(words[1]); break;
-			case "hold": Tap(words[1], seconds); break;
-			case "drag": Drag(words[1], words[2]); break;
-			case "wait": Wait(seconds); break;
-			case "show": Console.Write(Show()); break;
-			case "pause": Engine.Broadcast("OnApplicationPause", true); break;
-			case "resume": Engine.Broadcast("OnApplicationPause", false); break;
-			case "quit": Quit(); return false;
-			default: Console.WriteLine("Commands: tap NAME, hold NAME SECONDS, drag SCROLLVIEW CHILD, wait SECONDS, show, pause, resume, quit"); break;
+			switch (words[0])
+			{
+				case "tap": Tap(words[1]); break;
+				case "hold": Tap(words[1], Seconds(words[2])); break;
+				case "drag": Drag(words[1], words[2]); break;
+				case "wait": Wait(Seconds(words[1])); break;
+				case "show": Console.Write(Show()); break;
+				case "pause": Engine.Broadcast("OnApplicationPause", true); break;
+				case "resume": Engine.Broadcast("OnApplicationPause", false); break;
+				case "quit": Quit(); return false;
+				default: Console.WriteLine(Usage); break;
+			}
 		}
+		// A word missing or seconds that are no number (the game's own exceptions are caught by the engine).
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) { Console.WriteLine(Usage); }
 		return true;
 	}
+
+	private const string Usage = "Commands: tap NAME, hold NAME SECONDS, drag SCROLLVIEW CHILD, wait SECONDS, show, pause, resume, quit";
+
+	private static float Seconds(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
 	public static void Quit()
 	{

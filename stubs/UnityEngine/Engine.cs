@@ -157,7 +157,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Fail(e.InnerException); return null; }
 		}
 
-		public static void Fail(Exception e)
+		private static void Fail(Exception e)
 		{
 			exceptions.Add(e);
 			Debug.LogError(e);

@@ -36,10 +36,9 @@ namespace UnityEngine
 	{
 		public bool mute;
 		public AudioClip clip;
-		public bool isPlaying;
 
-		public void Play() { isPlaying = true; Sound(clip); }
-		public void Pause() { isPlaying = false; }
+		public void Play() { Sound(clip); }
+		public void Pause() { }
 		public void PlayOneShot(AudioClip oneShot) { Sound(oneShot); }
 
 		private void Sound(AudioClip c)
