@@ -980,10 +980,11 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 	public void OnBellButton(){
 
 		// Makes the next appear tick happen one second after the restart, and clears the current
-		// cats right away.
+		// cats right away; the running disappear count is stopped so it cannot complete again.
 		appearTime = 1;
 		disappearTime = 0;
 
+		CancelInvoke ("OnDisappearCount");
 		OnDisappearCountComplete();
 		BellCountStart();
 	}

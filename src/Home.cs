@@ -89,6 +89,7 @@ public class Home : MonoBehaviour {
   public void OnDisappear(int posi) {
     waitList.Add(posi);
     comeList.Remove(posi);
+    box[posi].enabled = false;
     scouts[posi].SetActive(false);
     scoutList[posi] = 0;
   }
@@ -123,7 +124,10 @@ public class Home : MonoBehaviour {
     while (fadeAnime[num].IsPlaying("CharaFadeOut")) {
       yield return new WaitForEndOfFrame();
     }
-    scouts[num].SetActive(false);
+    // A cat that arrived in this slot during the fade-out stays.
+    if (!comeList.Contains(num)) {
+      scouts[num].SetActive(false);
+    }
 
   }
 

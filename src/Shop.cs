@@ -86,7 +86,9 @@ public class Shop : MonoBehaviour {
     count = 0;
     tab1Flag = true;
     setChild();
+    tab1_on.SetActive(true);
     tab2_on.SetActive(false);
+    tab1_off.SetActive(false);
     tab2_off.SetActive(true);
     selectBtn.spriteName = "main_bt_3";
     // Centering is deferred to the end of the frame, after the chosen tab's grid has been
@@ -99,7 +101,9 @@ public class Shop : MonoBehaviour {
     count = 0;
     tab1Flag = false;
     setChild();
+    tab1_on.SetActive(false);
     tab2_on.SetActive(true);
+    tab1_off.SetActive(true);
     tab2_off.SetActive(false);
     selectBtn.spriteName = "main_bt_2";
     StartCoroutine("ResetCenterScroll");

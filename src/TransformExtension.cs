@@ -14,7 +14,7 @@ public static class TransformExtension {
     public static void localPositionY(this Transform transform, float y) { Vector3 tmp = transform.localPosition; tmp.y = y; transform.localPosition = tmp; }
     public static void addLocalPositionY(this Transform transform, float y) { Vector3 tmp = transform.localPosition; tmp.y += y; transform.localPosition = tmp; }
 
-    public static void localLerpMoveY(this Transform transform, float y) { Vector2 tmp = transform.localPosition; tmp.y = Mathf.Lerp(tmp.y,y,10 *Time.deltaTime); transform.localPosition = tmp; }
+    public static void localLerpMoveY(this Transform transform, float y) { Vector3 tmp = transform.localPosition; tmp.y = Mathf.Lerp(tmp.y,y,10 *Time.deltaTime); transform.localPosition = tmp; }
 
 
   	public static void positionXY(this Transform transform, float x, float y) { Vector3 tmp = transform.position; tmp.x = x; tmp.y = y; transform.position = tmp; }
@@ -30,7 +30,7 @@ public static class TransformExtension {
     public static void addLocalPositionXY(this Transform transform, Vector3 vc) { Vector3 tmp = transform.localPosition; tmp.x += vc.x; tmp.y += vc.y; transform.localPosition = tmp; }
 
     public static void positionXYZ(this Transform transform, float x, float y, float z) { Vector3 tmp = transform.position; tmp.x = x; tmp.y = y; tmp.z = z; transform.position = tmp; }
-    public static void positionX_YZ(this Transform transform, Vector3 vc) { Vector3 tmp = transform.position; tmp.x = vc.x; tmp.y = vc.y; tmp.z = vc.y; transform.position = tmp; }
+    public static void positionX_YZ(this Transform transform, Vector3 vc) { Vector3 tmp = transform.position; tmp.x = vc.x; tmp.y = vc.y; tmp.z = vc.z; transform.position = tmp; }
 
     public static void localPositionXYZ(this Transform transform, float x, float y, float z) { Vector3 tmp = transform.localPosition; tmp.x = x; tmp.y = y; tmp.z = z; transform.localPosition = tmp; }
 

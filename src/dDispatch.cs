@@ -657,12 +657,12 @@ public class dDispatch : MonoBehaviour {
                     if (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() >= 80)
                     {
                         // At ward percent 80 and up, the usual reward is raised by param percent.
-                        // Below 80, the reward is the raw charm with no 0.2 factor.
+                        // Below 80, the reward is the usual one.
                         acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f))
                                                                 * (1f + ((float)param / 100f)));
                     }else
                     {
-                        acquire = charm;
+                        acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
                     }
                     break;
 

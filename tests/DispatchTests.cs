@@ -82,7 +82,7 @@ public class DispatchTests : Play
 	[Fact]
 	public void EachSpecialCatsSkillChangesTheTeamsTimeOrCharm()
 	{
-		var owned = new[] { 10, 2, 0, 0, 1, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 1, 0, 1 };
+		var owned = new[] { 10, 2, 0, 0, 1, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 1, 1, 1 };
 		Cats(owned, owned, owned.Select(n => n > 0 ? 1 : 0).ToArray());
 		Start();
 		ToMap();
@@ -90,20 +90,21 @@ public class DispatchTests : Play
 		for (int i = 0; i < 10; i++) Tap("plusButton01");
 		Tap("plusButton02", "plusButton02");
 		var expected = new[] {
-			("00：15：00", "160"),	// no bonus cat
-			("00：20：00", "230"),	// 4: kind 0's charm +20%
-			("00：18：30", "210"),	// 7: time -10%, then its own time
-			("00：24：20", "280"),	// 11: kind 1's time -20 s each
-			("00：35：00", "0"),	// 15: charm 0
-			("00：30：00", "376") };	// 17: the kinds' charm +10%
-		foreach (var (time, charm) in expected)
+			("00：15：00", "160", 32),	// no bonus cat
+			("00：20：00", "230", 46),	// 4: kind 0's charm +20%
+			("00：18：30", "210", 42),	// 7: time -10%, then its own time
+			("00：24：20", "280", 56),	// 11: kind 1's time -20 s each
+			("00：35：00", "0", 164),	// 15: charm 0, fish doubled
+			("00：45：00", "460", 92),	// 16: below 80% the usual fish
+			("00：30：00", "376", 75) };	// 17: the kinds' charm +10%
+		foreach (var (time, charm, acquire) in expected)
 		{
-			Assert.Equal((time, charm), (Text("timeLabel"), Text("charmLabel")));
+			Assert.Equal((time, charm, acquire), (Text("timeLabel"), Text("charmLabel"), (int)Field(Get<dDispatch>("dDispatch"), "acquire")));
 			if (CanTap("bonusRightButton")) Tap("bonusRightButton");
 		}
 		Assert.False(CanTap("bonusRightButton"));
 		Tap("bonusLeftButton");
-		Assert.Equal("00：35：00", Text("timeLabel"));
+		Assert.Equal("00：45：00", Text("timeLabel"));
 	}
 
 	[Fact]

@@ -44,6 +44,14 @@ public class HomeTests : Play
 		var come = (System.Collections.Generic.List<int>)Field(Get<Home>("home"), "comeList");
 		Assert.Equal(come.Select(k => "scoutButton" + (k + 1)).OrderBy(s => s), Slots());
 		Assert.DoesNotContain("Error", output.ToString());
+
+		// A cat that comes to a slot while its last cat fades out stays.
+		var wait = (System.Collections.Generic.List<int>)Field(Get<Home>("home"), "waitList");
+		Get<Home>("home").OnDisappear();
+		int slot = wait[wait.Count - 1];
+		Get<Home>("home").OnAppear(0, wait.Count - 1);
+		Wait(1);
+		Assert.True(CanTap("scoutButton" + (slot + 1)));
 	}
 
 	[Fact]
@@ -51,11 +59,13 @@ public class HomeTests : Play
 	{
 		Start();
 		Wait(16);
+		var output = Output();
 		Tap("bellButton");
 		Wait(0.6f);
 		Assert.Empty(Slots());
 		Wait(2);
 		Assert.InRange(Slots().Length, 2, 4);
+		Assert.Single(output.ToString().Split('\n'), l => l.StartsWith("Disappear Count : Complete"));
 		Assert.Equal("09：58", Text("bellTimeLabel"));
 		Assert.False(CanTap("bellButton"));
 		Wait(598);
