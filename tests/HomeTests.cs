@@ -41,15 +41,16 @@ public class HomeTests : Play
 		Wait(50);
 		Tap("HomeButton");
 		Wait(3);
-		var come = (System.Collections.Generic.List<int>)Field(Get<Home>("home"), "comeList");
+		var home = Get<Home>("home");
+		var come = (System.Collections.Generic.List<int>)Field(home, "comeList");
 		Assert.Equal(come.Select(k => "scoutButton" + (k + 1)).OrderBy(s => s), Slots());
 		Assert.DoesNotContain("Error", output.ToString());
 
 		// A cat that comes to a slot while its last cat fades out stays.
-		var wait = (System.Collections.Generic.List<int>)Field(Get<Home>("home"), "waitList");
-		Get<Home>("home").OnDisappear();
+		var wait = (System.Collections.Generic.List<int>)Field(home, "waitList");
+		home.OnDisappear();
 		int slot = wait[wait.Count - 1];
-		Get<Home>("home").OnAppear(0, wait.Count - 1);
+		home.OnAppear(0, wait.Count - 1);
 		Wait(1);
 		Assert.True(CanTap("scoutButton" + (slot + 1)));
 	}
