@@ -87,7 +87,7 @@ public class Book : MonoBehaviour {
 	void ConfirmAnLockChara(){
 		nowMax = 0;
 
-		var charaLvs = SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv();
+		var charaLvs = GameManager.Instance.getCharaLv();
 		for(int i=0; i<charaLvs.Length;i++){
 			if(charaLvs[i]!=0){
 				nowMax=i;
@@ -196,7 +196,7 @@ public class Book : MonoBehaviour {
 	}
 
 	public void ChangeDetail(){
-		var lv = SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(count);
+		var lv = GameManager.Instance.getCharaLv(count);
 		detailName.spriteName = "chara_name" + count;
 		Debug.Log(string.Format("count : {0}, lv : {1}",count,lv));
 		// CharacterData tables are indexed by [character, level]; levels reach 5, so the
@@ -215,7 +215,7 @@ public class Book : MonoBehaviour {
 			detailLabelAfter.text = "これ以上\nレベルアップ\nできません！";
 			skillLabelAfter.text = "NoData";
 		}
-		var bookLevel = SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(count);
+		var bookLevel = GameManager.Instance.getCharaLv(count);
 		leftBtn.SetActive(count!=0);
 		rightBtn.SetActive(count!=nowMax);
 
@@ -228,13 +228,13 @@ public class Book : MonoBehaviour {
 	}
 
 	public void OnSelect(string num){
-		SingletonMonoBehaviourFast<GameManager>.Instance.setBookChara(int.Parse(num));
+		GameManager.Instance.setBookChara(int.Parse(num));
 	}
 	public void OnSelectLevelUP(){
-		SingletonMonoBehaviourFast<GameManager>.Instance.setLevelUPChara(count);
+		GameManager.Instance.setLevelUPChara(count);
 	}
 	public void OnSelectGoodBye(){
-		SingletonMonoBehaviourFast<GameManager>.Instance.setGoodByeChara(count);
+		GameManager.Instance.setGoodByeChara(count);
 	}
 
 	public void OnShowStoryTab(){
@@ -245,7 +245,7 @@ public class Book : MonoBehaviour {
 		// One story button for each of the 23 wards; child 0 is skipped, and children 1..3 unlock
 		// at 1%, 50% and 100% control.
 		for(int i=0;i<23;i++){
-			var per = SingletonMonoBehaviourFast<GameManager>.Instance.getSelectWardPercent(i);
+			var per = GameManager.Instance.getSelectWardPercent(i);
 			// Children are only turned on, never off, so entries unlocked earlier stay visible.
 			if(per != 0){
 				var thisBtn = sGrid.GetChild(i);
@@ -277,7 +277,7 @@ public class Book : MonoBehaviour {
 	public void OnSelectStory(string ward,string num){
 		int w = int.Parse(ward);
 		int n = int.Parse(num);
-		SingletonMonoBehaviourFast<GameManager>.Instance.story.ShowBookTalk(w,n);
+		GameManager.Instance.story.ShowBookTalk(w,n);
 	}
 	
 

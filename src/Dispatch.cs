@@ -39,12 +39,12 @@ public class Dispatch : MonoBehaviour {
   }
 
   public void ReleaseAreaAnimationStart() {
-    StartCoroutine("ReleaseAreaAnimation", SingletonMonoBehaviourFast<GameManager>.Instance.getNowArea());
+    StartCoroutine("ReleaseAreaAnimation", GameManager.Instance.getNowArea());
   }
 
   IEnumerator ReleaseAreaAnimation(int num) {
     // Pins only start animating after the loading animation has finished.
-    while(SingletonMonoBehaviourFast<GameManager>.Instance.loadingManager.animeFlag) {
+    while(GameManager.Instance.loadingManager.animeFlag) {
       yield return new WaitForEndOfFrame();
     }
 
@@ -63,13 +63,13 @@ public class Dispatch : MonoBehaviour {
   // エリア開放(始めにエリアをすべて開放していく)
   IEnumerator AreaReleaseProgress() {
 
-    while(SingletonMonoBehaviourFast<GameManager>.Instance.loadingManager.animeFlag) {
+    while(GameManager.Instance.loadingManager.animeFlag) {
       yield return new WaitForEndOfFrame();
     }
 
     int areaCount = 1;
     // Areas are numbered from 1. Every area up to the current one is revealed in turn.
-    while(areaCount <= SingletonMonoBehaviourFast<GameManager>.Instance.getNowArea()) {
+    while(areaCount <= GameManager.Instance.getNowArea()) {
       int pinCount = 0;
       foreach(Pin p in pins) {
         if(p.areaNumber == areaCount) {

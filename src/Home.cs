@@ -28,7 +28,7 @@ public class Home : MonoBehaviour {
 
   void OnEnable() {
     Debug.Log("OnEnable : Home");
-    SingletonMonoBehaviourFast<GameManager>.Instance.AppearConfirm();
+    GameManager.Instance.AppearConfirm();
   }
 
   // エリア進出で出会い
@@ -134,19 +134,19 @@ public class Home : MonoBehaviour {
   // ネコをタップ
   public void OnScout1() {
     // Each handler passes the cat number in its slot and the slot index 0–3.
-    SingletonMonoBehaviourFast<GameManager>.Instance.OnScoutConfirm(scoutList[0], 0);
+    GameManager.Instance.OnScoutConfirm(scoutList[0], 0);
   }
 
   public void OnScout2() {
-    SingletonMonoBehaviourFast<GameManager>.Instance.OnScoutConfirm(scoutList[1], 1);
+    GameManager.Instance.OnScoutConfirm(scoutList[1], 1);
   }
 
   public void OnScout3() {
-    SingletonMonoBehaviourFast<GameManager>.Instance.OnScoutConfirm(scoutList[2], 2);
+    GameManager.Instance.OnScoutConfirm(scoutList[2], 2);
   }
 
   public void OnScout4() {
-    SingletonMonoBehaviourFast<GameManager>.Instance.OnScoutConfirm(scoutList[3], 3);
+    GameManager.Instance.OnScoutConfirm(scoutList[3], 3);
   }
 
 }

@@ -17,7 +17,7 @@ public class LongTap : MonoBehaviour {
   }
 
   void OnPress(bool pressed) {
-    if(SingletonMonoBehaviourFast<GameManager>.Instance.tutorialFlag) {
+    if(GameManager.Instance.tutorialFlag) {
       return;
     }
 

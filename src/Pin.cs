@@ -36,7 +36,7 @@ public class Pin : MonoBehaviour {
 	public void OnTapPin(){
 		// Taps are ignored while the appear animation is playing.
 		if(animeFlag)return;
-		SingletonMonoBehaviourFast<GameManager>.Instance.OnDispatchConfirm(wardNumber);
+		GameManager.Instance.OnDispatchConfirm(wardNumber);
 	}
 	public void TimerStart(){
 		// Guards against stacking a second repeating countdown on the same pin.
@@ -45,16 +45,16 @@ public class Pin : MonoBehaviour {
 		InvokeRepeating("CountDown", 1, 1);
 	}
 	void CountDown(){
-		if(SingletonMonoBehaviourFast<GameManager>.Instance.tutorialFlag){
-			time = SingletonMonoBehaviourFast<GameManager>.Instance.getWardDispatchTime(wardNumber);
+		if(GameManager.Instance.tutorialFlag){
+			time = GameManager.Instance.getWardDispatchTime(wardNumber);
 			// During the tutorial the ward's dispatch time is pushed back to 10 whenever it
 			// reaches 5, so the countdown never finishes on its own until the item ends it.
 			if(time == 5){
-				SingletonMonoBehaviourFast<GameManager>.Instance.getWardDatas().dispatchTime = 10;
+				GameManager.Instance.getWardDatas().dispatchTime = 10;
 			}
 		}
 		else {
-			time = SingletonMonoBehaviourFast<GameManager>.Instance.getWardDispatchTime(wardNumber);
+			time = GameManager.Instance.getWardDispatchTime(wardNumber);
 		}
 
 		if(myObj.activeSelf){
@@ -72,11 +72,11 @@ public class Pin : MonoBehaviour {
 		timer.SetActive(false);
 		CancelInvoke ("CountDown");
 		pinBtn.normalSprite = "mark_red";
-		SingletonMonoBehaviourFast<GameManager>.Instance.OnDispatchComplete();
+		GameManager.Instance.OnDispatchComplete();
 	}
 	
 	public void OnConfirmPin(){
-		if(SingletonMonoBehaviourFast<GameManager>.Instance.getWardClearFlag(wardNumber)){
+		if(GameManager.Instance.getWardClearFlag(wardNumber)){
 			pinBtn.normalSprite = "mark_yellow";
 		}
 		else {

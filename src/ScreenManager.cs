@@ -36,19 +36,19 @@ public class ScreenManager : MonoBehaviour {
 	public void OnBookScreen()
 	{
 		// The Show methods run as the overlay callback, after the fade-in has finished.
-		SingletonMonoBehaviourFast<GameManager>.Instance.loadingManager.showLoading(ShowBookScreen);
+		GameManager.Instance.loadingManager.showLoading(ShowBookScreen);
 	}
 	public void OnShopScreen()
 	{
-		SingletonMonoBehaviourFast<GameManager>.Instance.loadingManager.showLoading(ShowShopScreen);
+		GameManager.Instance.loadingManager.showLoading(ShowShopScreen);
 	}
 	public void OnDispatchScreen()
 	{
-		SingletonMonoBehaviourFast<GameManager>.Instance.loadingManager.showLoading(ShowDispatchScreen);
+		GameManager.Instance.loadingManager.showLoading(ShowDispatchScreen);
 	}
 	public void OnBackHomeScreen()
 	{
-		SingletonMonoBehaviourFast<GameManager>.Instance.loadingManager.showLoading(BackHome);
+		GameManager.Instance.loadingManager.showLoading(BackHome);
 	}
 
 	void ShowBookScreen()
@@ -83,7 +83,7 @@ public class ScreenManager : MonoBehaviour {
 	/// </summary>
 	void ShowDispatchScreen()
 	{
-		SingletonMonoBehaviourFast<GameManager>.Instance.ChangeBGM(GameManager.PlayAudio.dispatch,true);
+		GameManager.Instance.ChangeBGM(GameManager.PlayAudio.dispatch,true);
 		dispatch.SetActive(true);
 		dispatchBtns.SetActive(true);
 		home.SetActive(false);
@@ -95,7 +95,7 @@ public class ScreenManager : MonoBehaviour {
 	/// </summary>
 	void BackHome()
 	{
-		SingletonMonoBehaviourFast<GameManager>.Instance.ChangeBGM(GameManager.PlayAudio.game,true);
+		GameManager.Instance.ChangeBGM(GameManager.PlayAudio.game,true);
 		home.SetActive(true);
 		shop.SetActive(false);
 		book.SetActive(false);

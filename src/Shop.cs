@@ -193,10 +193,10 @@ public class Shop : MonoBehaviour {
         int a = 0;
         switch (count) {
           case 0:
-            a = SingletonMonoBehaviourFast<GameManager>.Instance.getConsumeItem1();
+            a = GameManager.Instance.getConsumeItem1();
             break;
           case 1:
-            a = SingletonMonoBehaviourFast<GameManager>.Instance.getConsumeItem2();
+            a = GameManager.Instance.getConsumeItem2();
             break;
         }
         // {0} takes the owned count, e.g. a = 3 fills in 3.

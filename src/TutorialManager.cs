@@ -196,7 +196,7 @@ public class TutorialManager : MonoBehaviour {
 		if(tText.Length-1 == tNum){
 			gameObject.SetActive(false);
 			UICamera.genericEventHandler = null;
-			SingletonMonoBehaviourFast<GameManager>.Instance.TutorialEnd();
+			GameManager.Instance.TutorialEnd();
 		}
 		else {
 
@@ -233,7 +233,7 @@ public class TutorialManager : MonoBehaviour {
 				ActionStart9();
 				break;
 			case 34:
-				SingletonMonoBehaviourFast<GameManager>.Instance.HideDialog();
+				GameManager.Instance.HideDialog();
 				break;
 			case 35:
 				ActionStart10();
@@ -245,7 +245,7 @@ public class TutorialManager : MonoBehaviour {
 				ActionStart12();
 				break;
 			case 47:
-				SingletonMonoBehaviourFast<GameManager>.Instance.HideDialog();
+				GameManager.Instance.HideDialog();
 				break;
 			}
 
@@ -356,7 +356,7 @@ public class TutorialManager : MonoBehaviour {
 		tArrowTrans.gameObject.SetActive(false);
 		ShowNextTalkBtn();
 		// Brings in the scout character that steps 39 onward point to.
-		SingletonMonoBehaviourFast<GameManager>.Instance.OnScoutAppearTutorial();
+		GameManager.Instance.OnScoutAppearTutorial();
 	}
 
 	void ActionStart11(){

@@ -93,7 +93,7 @@ public class dDispatch : MonoBehaviour {
 
     void Awake()
     {
-        maxCount = SingletonMonoBehaviourFast<GameManager>.Instance.getMaxCharaCount();
+        maxCount = GameManager.Instance.getMaxCharaCount();
     }
 
     //※管理しているシークレット保持変数の初期化
@@ -111,7 +111,7 @@ public class dDispatch : MonoBehaviour {
         //※派遣ネコ値の初期化
         tempDispatchCharas = new int[4];
         //※一時待機ネコ数配列をゲームマネージャから貰う
-        tempWaitCount = (int[])SingletonMonoBehaviourFast<GameManager>.Instance.getWaitCharaCount().Clone();
+        tempWaitCount = (int[])GameManager.Instance.getWaitCharaCount().Clone();
         //※ボーナス計算を代入
         timeLabel.text = string.Format(timeText, 0, 0, 0);
         charmLabel.text = charm.ToString();
@@ -148,7 +148,7 @@ public class dDispatch : MonoBehaviour {
         //※ネコレベルが1以上なら
         for (int i = 0; i < waitLock.Length; i++)
         {
-            int lv = SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(i);
+            int lv = GameManager.Instance.getCharaLv(i);
             // A level of 0 means the cat is not owned. Its labels and lock objects are left as
             // they are, so a locked slot keeps its lock shown.
             if (lv != 0)
@@ -179,15 +179,15 @@ public class dDispatch : MonoBehaviour {
     private void NotSetBonus()
     {
         //※時間は派遣ネコ全員の時間を合計する
-        time = CharacterData.time[0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0)] * tempDispatchCharas[0];
-        time += CharacterData.time[1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1)] * tempDispatchCharas[1];
-        time += CharacterData.time[2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2)] * tempDispatchCharas[2];
-        time += CharacterData.time[3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3)] * tempDispatchCharas[3];
+        time = CharacterData.time[0, GameManager.Instance.getCharaLv(0)] * tempDispatchCharas[0];
+        time += CharacterData.time[1, GameManager.Instance.getCharaLv(1)] * tempDispatchCharas[1];
+        time += CharacterData.time[2, GameManager.Instance.getCharaLv(2)] * tempDispatchCharas[2];
+        time += CharacterData.time[3, GameManager.Instance.getCharaLv(3)] * tempDispatchCharas[3];
         //※魅力値は派遣ネコ全員を合計する
-        charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0)] * tempDispatchCharas[0];
-        charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-        charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-        charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+        charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0)] * tempDispatchCharas[0];
+        charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+        charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+        charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
         //※NoImageに変更
         bonusNameSP.gameObject.SetActive(false);
@@ -200,7 +200,7 @@ public class dDispatch : MonoBehaviour {
         bonusCharm = 0;
 
         //※獲得猫缶はボーナスなし計算をする
-        acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+        acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
     }
     //※-----------------------------------
@@ -269,7 +269,7 @@ public class dDispatch : MonoBehaviour {
     {
         //※待機ネコがいない場合は何もしない
         if (tempWaitCount[num] == 0) { return; }
-        SingletonMonoBehaviourFast<GameManager>.Instance.BtnSE();
+        GameManager.Instance.BtnSE();
         // charaSum must move in step with the four dispatch counts. OnDispatch uses it to cap how
         // many cats can come back.
         charaSum++;
@@ -290,7 +290,7 @@ public class dDispatch : MonoBehaviour {
     {
         //※派遣ネコがいない場合は何もしない
         if (tempDispatchCharas[num] == 0) { return; }
-        SingletonMonoBehaviourFast<GameManager>.Instance.BtnSE();
+        GameManager.Instance.BtnSE();
         charaSum--;
         //※一時待機ネコ値を増やす
         tempWaitCount[num]++;
@@ -331,10 +331,10 @@ public class dDispatch : MonoBehaviour {
 
             // The special cat adds its own time and charm at its own level. bonusTime is in
             // seconds, and the info text shows it in whole minutes (bonusTime / 60).
-            bonusTime = CharacterData.time[selectBonusNum, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(selectBonusNum)];
-            bonusCharm = CharacterData.charm[selectBonusNum, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(selectBonusNum)];
+            bonusTime = CharacterData.time[selectBonusNum, GameManager.Instance.getCharaLv(selectBonusNum)];
+            bonusCharm = CharacterData.charm[selectBonusNum, GameManager.Instance.getCharaLv(selectBonusNum)];
             bonusInfo.text = string.Format(infoText,
-                                           SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(selectBonusNum),
+                                           GameManager.Instance.getCharaLv(selectBonusNum),
                                            bonusCharm,
                                            bonusTime / 60);
 
@@ -343,7 +343,7 @@ public class dDispatch : MonoBehaviour {
 
             //※能力のパラメータ取得
             int param = CharacterData.skill[selectBonusNum,
-                                                SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(selectBonusNum)];
+                                                GameManager.Instance.getCharaLv(selectBonusNum)];
 
             //※6番だけパラメータをテキストに埋め込む
             if (selectBonusNum != 6)
@@ -363,42 +363,42 @@ public class dDispatch : MonoBehaviour {
 
                 //※商人
                 case 4:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     // Only kind 0's charm is raised, by param percent, then rounded down. With 5
                     // cats at 10 charm and param 20: 50 * 1.2 = 60.
-                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * (float)tempDispatchCharas[0] * (1f + (param / 100f)));
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * (float)tempDispatchCharas[0] * (1f + (param / 100f)));
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※商人ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
                     break;
 
                     //※魔王軍
                 case 5:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※魔王軍ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
                     //※ランダムフラグが立った場合は2倍
                     if (Random.Range(0, 100) < param)
@@ -409,15 +409,15 @@ public class dDispatch : MonoBehaviour {
 
                     //※魚屋
                 case 6:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
@@ -433,26 +433,26 @@ public class dDispatch : MonoBehaviour {
 
 
                     // The reward is worked out after the doubling, so it doubles too.
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
                     break;
 
                     //※学校
                 case 7:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの魅力値を加算
                     charm += bonusCharm;
 
                     // The reward uses charm only. The time cut below does not touch it.
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
                     //※時間を短縮してからボーナスの時間を加算
                     time = Mathf.FloorToInt(time * (1f - (param / 100f)));
@@ -461,15 +461,15 @@ public class dDispatch : MonoBehaviour {
 
                     //※お祈り担当
                 case 8:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
@@ -478,7 +478,7 @@ public class dDispatch : MonoBehaviour {
                     // The reward is raised by param percent on top of the ward factor. With charm
                     // 100, ward 50 and param 10: 30 * 1.1 = 33.
                     acquire = Mathf.FloorToInt(
-                                (charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)))
+                                (charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)))
                                                 * (1f + ((float)param / 100f)));
                     break;
 
@@ -486,127 +486,127 @@ public class dDispatch : MonoBehaviour {
 
                     //※広告デブ
                 case 9:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     // This is the same as case 4: only kind 0's charm is raised by param percent.
-                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * (float)tempDispatchCharas[0] * (1f + ((float)param / 100f)));
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * (float)tempDispatchCharas[0] * (1f + ((float)param / 100f)));
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
 
                     break;
 
                     //※うさ耳
                 case 10:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
                     // Only kind 2's charm is raised by param percent, rounded down before it is
                     // added.
-                    charm += Mathf.FloorToInt((float)CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * (float)tempDispatchCharas[2] * (1f + ((float)param / 100f)));
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm += Mathf.FloorToInt((float)CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * (float)tempDispatchCharas[2] * (1f + ((float)param / 100f)));
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
                     break;
 
                     //※王子
                 case 11:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
                     // param seconds are taken off the time of each kind-1 cat. With 150 per cat,
                     // param 30 and 2 cats: (150 - 30) * 2 = 240.
-                    time += (CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] - param) * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time += (CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] - param) * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
                     break;
                 //※お姫様
                 case 12:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
                     // This is the same per-cat cut as case 11, but on kind 3.
-                    time += (CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] - param) * tempDispatchCharas[3];
+                    time += (CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] - param) * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
                     break;
 
                     //※黒魔法使い
                 case 13:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
                     break;
 
                     //※ペリカン
                 case 14:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f))
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f))
                                                             * (1f + ((float)param / 100f)));
                     break;
 
@@ -615,15 +615,15 @@ public class dDispatch : MonoBehaviour {
 
                     //※楽団
                 case 15:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
@@ -631,7 +631,7 @@ public class dDispatch : MonoBehaviour {
 
                     // The reward is doubled, and it must be worked out before charm is set to 0 on
                     // the next line, or the reward would be 0. The charm shown and sent is then 0.
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)) * 2);
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)) * 2);
                     //※魅力値0
                     charm = 0;
                     break;
@@ -639,45 +639,45 @@ public class dDispatch : MonoBehaviour {
 
                     //※スローライフ
                 case 16:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
                     charm += bonusCharm;
 
                     //※現在の区の割合が80%以上なら
-                    if (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() >= 80)
+                    if (GameManager.Instance.getNowWardPercent() >= 80)
                     {
                         // At ward percent 80 and up, the usual reward is raised by param percent.
                         // Below 80, the reward is the usual one.
-                        acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f))
+                        acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f))
                                                                 * (1f + ((float)param / 100f)));
                     }else
                     {
-                        acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                        acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
                     }
                     break;
 
 
                     //※農夫
                 case 17:
-                    time = CharacterData.time [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    time += CharacterData.time [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    time += CharacterData.time [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    time += CharacterData.time [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    time = CharacterData.time [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    time += CharacterData.time [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    time += CharacterData.time [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
-                    charm = CharacterData.charm [0, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
-                    charm += CharacterData.charm [1, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
-                    charm += CharacterData.charm [2, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
-                    charm += CharacterData.charm [3, SingletonMonoBehaviourFast<GameManager>.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
+                    charm = CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0];
+                    charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
+                    charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
+                    charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
                     time += bonusTime;
@@ -688,7 +688,7 @@ public class dDispatch : MonoBehaviour {
 
                     charm += bonusCharm;
 
-                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (SingletonMonoBehaviourFast<GameManager>.Instance.getNowWardPercent() / 100f)));
+                    acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
 
                     break;
                     #endregion
@@ -732,7 +732,7 @@ public class dDispatch : MonoBehaviour {
         int[] ran = new int[4];
 
         //ランダムが起動するか？＆黒魔法使い以外は判定に入る
-        if (selectBonusNum != 13 && charaSum != 0 && Random.Range(0, 100) < SingletonMonoBehaviourFast<GameManager>.Instance.getNowRank())
+        if (selectBonusNum != 13 && charaSum != 0 && Random.Range(0, 100) < GameManager.Instance.getNowRank())
         {
             //起動させた場合
             //ランダムイベントの数を決める
@@ -779,11 +779,11 @@ public class dDispatch : MonoBehaviour {
         }
 
         //マネージャー側にデータ送信
-        SingletonMonoBehaviourFast<GameManager>.Instance.SetWardDatas(ransu > 0, time, charm, acquire,selectBonusNum, tempDispatchCharas, ran);
+        GameManager.Instance.SetWardDatas(ransu > 0, time, charm, acquire,selectBonusNum, tempDispatchCharas, ran);
 
 
         // The ad is shown after the data is handed over.
-        SingletonMonoBehaviourFast<GameManager>.Instance.ShowAdDispatch();
+        GameManager.Instance.ShowAdDispatch();
 
     }
 

@@ -142,7 +142,7 @@ public class talkStory : MonoBehaviour {
 
     // Book replays end without notifying GameManager. Only area talks call OnConfirmStory.
     if (!bookFlag) {
-      SingletonMonoBehaviourFast<GameManager>.Instance.OnConfirmStory();
+      GameManager.Instance.OnConfirmStory();
     }
   }
 }
