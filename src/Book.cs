@@ -76,8 +76,8 @@ public class Book : MonoBehaviour {
 
 	void Start(){
 		maxCount = tab2Grid.childCount;
-		scrollview.onStoppedMoving += new UIScrollView.OnDragNotification(ScrollFinished);
-		scrollview.onDragStarted += new UIScrollView.OnDragNotification(DragStart);
+		scrollview.onStoppedMoving += ScrollFinished;
+		scrollview.onDragStarted += DragStart;
 	}
 
 	/// <summary>

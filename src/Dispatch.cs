@@ -86,20 +86,20 @@ public class Dispatch : MonoBehaviour {
   public void ScaleUP() {
     // Zoom stops once the x scale reaches 0.9. ResetPosition refits the scroll view after the map
     // size changes.
-    if (this.map.localScale.x >= 0.9) {
+    if (map.localScale.x >= 0.9) {
       return;
     }
-    TransformExtension.ScaleUP(this.map, 0.1f);
-    this.mapView.ResetPosition();
+    map.ScaleUP(0.1f);
+    mapView.ResetPosition();
   }
 
   public void ScaleDown() {
     // Zoom out stops once the x scale is at 0.6 or below.
-    if (this.map.localScale.x <= 0.6f) {
+    if (map.localScale.x <= 0.6f) {
       return;
     }
-    TransformExtension.ScaleDown(this.map, 0.1f);
-    this.mapView.ResetPosition();
+    map.ScaleDown(0.1f);
+    mapView.ResetPosition();
   }
 
 }

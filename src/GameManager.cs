@@ -1518,7 +1518,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 
 	public void OnTweet() {
 		tweetText = string.Format("{0}が仲間になりました！\nねこのやぼう\n[iPhone] 準備中です！\n[Android] https://app.example/neko", charaName[scoutNum]);
-		StartCoroutine("PostMessage", (int)scoutNum);
+		StartCoroutine("PostMessage", scoutNum);
 	}
 
 	// 派遣結果シェア用

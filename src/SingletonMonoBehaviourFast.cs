@@ -17,7 +17,7 @@ public abstract class SingletonMonoBehaviourFast<T> : MonoBehaviour where T : Si
           foreach (var obj in objs) {
             // Only objects tagged GameController are searched. The first one with a T component is
             // cached.
-            instance = (T)(object)obj.GetComponent(t);
+            instance = (T)obj.GetComponent(t);
             if (instance != null) {
               return instance;
             }
@@ -36,7 +36,7 @@ public abstract class SingletonMonoBehaviourFast<T> : MonoBehaviour where T : Si
 
   protected bool CheckInstance() {
     if (instance == null) {
-      instance = (T)(object)this;
+      instance = (T)this;
       return true;
     } else if (Instance == this) {
       return true;

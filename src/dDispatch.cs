@@ -370,7 +370,7 @@ public class dDispatch : MonoBehaviour {
 
                     // Only kind 0's charm is raised, by param percent, then rounded down. With 5
                     // cats at 10 charm and param 20: 50 * 1.2 = 60.
-                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * (float)tempDispatchCharas[0] * (1f + (param / 100f)));
+                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0] * (1f + (param / 100f)));
                     charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
                     charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
                     charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
@@ -479,7 +479,7 @@ public class dDispatch : MonoBehaviour {
                     // 100, ward 50 and param 10: 30 * 1.1 = 33.
                     acquire = Mathf.FloorToInt(
                                 (charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)))
-                                                * (1f + ((float)param / 100f)));
+                                                * (1f + (param / 100f)));
                     break;
 
 
@@ -492,7 +492,7 @@ public class dDispatch : MonoBehaviour {
                     time += CharacterData.time [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     // This is the same as case 4: only kind 0's charm is raised by param percent.
-                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * (float)tempDispatchCharas[0] * (1f + ((float)param / 100f)));
+                    charm = Mathf.FloorToInt((float)CharacterData.charm [0, GameManager.Instance.getCharaLv(0) ] * tempDispatchCharas[0] * (1f + (param / 100f)));
                     charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
                     charm += CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2];
                     charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
@@ -517,7 +517,7 @@ public class dDispatch : MonoBehaviour {
                     charm += CharacterData.charm [1, GameManager.Instance.getCharaLv(1) ] * tempDispatchCharas[1];
                     // Only kind 2's charm is raised by param percent, rounded down before it is
                     // added.
-                    charm += Mathf.FloorToInt((float)CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * (float)tempDispatchCharas[2] * (1f + ((float)param / 100f)));
+                    charm += Mathf.FloorToInt((float)CharacterData.charm [2, GameManager.Instance.getCharaLv(2) ] * tempDispatchCharas[2] * (1f + (param / 100f)));
                     charm += CharacterData.charm [3, GameManager.Instance.getCharaLv(3) ] * tempDispatchCharas[3];
 
                     //※ボーナスの時間、魅力値を加算
@@ -607,7 +607,7 @@ public class dDispatch : MonoBehaviour {
                     charm += bonusCharm;
 
                     acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f))
-                                                            * (1f + ((float)param / 100f)));
+                                                            * (1f + (param / 100f)));
                     break;
 
 
@@ -659,7 +659,7 @@ public class dDispatch : MonoBehaviour {
                         // At ward percent 80 and up, the usual reward is raised by param percent.
                         // Below 80, the reward is the usual one.
                         acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f))
-                                                                * (1f + ((float)param / 100f)));
+                                                                * (1f + (param / 100f)));
                     }else
                     {
                         acquire = Mathf.FloorToInt(charm * 0.2f * (1 + (GameManager.Instance.getNowWardPercent() / 100f)));
@@ -684,7 +684,7 @@ public class dDispatch : MonoBehaviour {
 
                     // Only the four kinds' charm is raised, by param percent. bonusCharm is added
                     // after, so it is not raised. With 100 and param 50: 150, then + bonusCharm.
-                    charm = Mathf.FloorToInt(charm * (1f + ((float)param / 100f)));
+                    charm = Mathf.FloorToInt(charm * (1f + (param / 100f)));
 
                     charm += bonusCharm;
 
