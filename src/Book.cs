@@ -215,7 +215,6 @@ public class Book : MonoBehaviour {
 			detailLabelAfter.text = "これ以上\nレベルアップ\nできません！";
 			skillLabelAfter.text = "NoData";
 		}
-		var bookLevel = GameManager.Instance.getCharaLv(count);
 		leftBtn.SetActive(count!=0);
 		rightBtn.SetActive(count!=nowMax);
 

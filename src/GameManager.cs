@@ -597,7 +597,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 
 		// BOOK開放確認用
 		if (charaReleaseDebug) {
-			for (int i = 0; i < 18; i++) {
+			for (int i = 0; i < getMaxCharaCount(); i++) {
 				waitCount [i] = 1;
 				characterLv [i] = 1;
 			}
@@ -1026,9 +1026,9 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 	
 	public void OnScoutAppear()
 	{
-		int wardnum = 0;
+		int lastSpecial = 0;
 		int num; // 出現数
-		int tmp;
+		int chara;
 
 		float prob = UnityEngine.Random.Range (0, 100);
 
@@ -1042,22 +1042,22 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 
 		// The loop runs num+1 times, so 2 to 4 cats appear (80% give 2, 15% give 3, 5% give 4).
 		for (; num>=0; num--) {
-			float tmp2 = UnityEngine.Random.Range (0, 100);
+			float kindProb = UnityEngine.Random.Range (0, 100);
 			
 			// 3% of slots pick a special cat; if the same special cat comes up twice, the second
 			// slot shows cat 0 instead.
-			if(tmp2 < 97) {
-				tmp = releaseNCharaList[UnityEngine.Random.Range(0,releaseNCharaList.Count)];
+			if(kindProb < 97) {
+				chara = releaseNCharaList[UnityEngine.Random.Range(0,releaseNCharaList.Count)];
 			} else {
-				tmp = releaseSCharaList[UnityEngine.Random.Range(0,releaseSCharaList.Count)];
+				chara = releaseSCharaList[UnityEngine.Random.Range(0,releaseSCharaList.Count)];
 
-				if(wardnum == tmp) {
-					tmp = 0;
+				if(lastSpecial == chara) {
+					chara = 0;
 				} else {
-					wardnum = tmp;
+					lastSpecial = chara;
 				}
 			}
-			home.OnAppear(tmp);
+			home.OnAppear(chara);
 		}
 
 		OnStartDisappearCount ();
@@ -1539,8 +1539,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 		// The shared image is copied from streaming assets to a file path once, because the share
 		// plugin takes a path; later shares reuse that copy.
 		if(!File.Exists(filePath)) {
-			WWW www = null;
-			www = new WWW (Application.streamingAssetsPath + string.Format("/share/share_{0}.gif", num));
+			WWW www = new WWW (Application.streamingAssetsPath + string.Format("/share/share_{0}.gif", num));
 			yield return www;
 			File.WriteAllBytes(filePath, www.bytes);
 		}
@@ -1553,8 +1552,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 		string filePath = Application.persistentDataPath + string.Format("/result_{0}.png", selectWardNum);
 		
 		if(!File.Exists(filePath)) {
-			WWW www = null;
-			www = new WWW (Application.streamingAssetsPath + string.Format("/result/result_{0}.png", selectWardNum));
+			WWW www = new WWW (Application.streamingAssetsPath + string.Format("/result/result_{0}.png", selectWardNum));
 			yield return www;
 			
 			File.WriteAllBytes(filePath, www.bytes);

@@ -35,10 +35,9 @@ public class Home : MonoBehaviour {
   public void OnAppear(int appearNum, int posi) {
     // Here posi is an index into waitList, not a slot number. The slot it holds moves from
     // waitList to comeList.
-    int wNum = posi;
-    int k = waitList[wNum];
+    int k = waitList[posi];
     comeList.Add(k);
-    waitList.RemoveAt(wNum);
+    waitList.RemoveAt(posi);
     scoutList[k] = appearNum;
 
 

@@ -190,17 +190,17 @@ public class Shop : MonoBehaviour {
       // Only the two clocks, at index 0 and 1, show an owned count. The cat-food packs use fixed
       // text.
       if (count < 2) {
-        int a = 0;
+        int owned = 0;
         switch (count) {
           case 0:
-            a = GameManager.Instance.getConsumeItem1();
+            owned = GameManager.Instance.getConsumeItem1();
             break;
           case 1:
-            a = GameManager.Instance.getConsumeItem2();
+            owned = GameManager.Instance.getConsumeItem2();
             break;
         }
-        // {0} takes the owned count, e.g. a = 3 fills in 3.
-        detailLabel.text = string.Format(detailText2[count], a);
+        // {0} takes the owned count, e.g. owned = 3 fills in 3.
+        detailLabel.text = string.Format(detailText2[count], owned);
       } else {
         detailLabel.text = detailText2[count];
       }

@@ -319,9 +319,9 @@ public class dDispatch : MonoBehaviour {
         charm = 0;
         acquire = 0;
 
-        // Any value other than 18 is treated as a special cat and used as a row in the
-        // CharacterData tables. The value 18 goes to NotSetBonus.
-        if (selectBonusNum != 18)
+        // Any value other than maxCount is treated as a special cat and used as a row in the
+        // CharacterData tables. maxCount goes to NotSetBonus.
+        if (selectBonusNum != maxCount)
         {
             //※画像をボーナス画像に変更
             bonusNameSP.gameObject.SetActive(true);
@@ -740,30 +740,30 @@ public class dDispatch : MonoBehaviour {
             ransu = Random.Range(1, Mathf.Min(5, charaSum + 1));
 
             //派遣している猫だけにするリスト
-            List<int> fishBox = new List<int>();
+            List<int> sentKinds = new List<int>();
             for (int i = 0; i < 4; i++)
             {
                 if (tempDispatchCharas[i] > 0)
                 {
-                    fishBox.Add(i);
+                    sentKinds.Add(i);
                 }
             }
             //リストの数が１なら
-            if (fishBox.Count == 1)
+            if (sentKinds.Count == 1)
             {
 
                 // With only one kind sent, all of ransu goes to that kind. ransu never exceeds
                 // charaSum, which here is that kind's count.
-                ran[fishBox[0]] = ransu;
+                ran[sentKinds[0]] = ransu;
             }
             else {
                 //ランダム代入
                 int tempCount = ransu;
-                for (int i = 0; i < fishBox.Count - 1; i++)
+                for (int i = 0; i < sentKinds.Count - 1; i++)
                 {
                     //ネコのランダムの数が0以上でさらに0+1の文だけ上限になるようにランダム
-                    ran[fishBox[i]] = Random.Range(0, Mathf.Min(tempCount, tempDispatchCharas[fishBox[i]] + 1));
-                    tempCount -= ran[fishBox[i]];
+                    ran[sentKinds[i]] = Random.Range(0, Mathf.Min(tempCount, tempDispatchCharas[sentKinds[i]] + 1));
+                    tempCount -= ran[sentKinds[i]];
 
                     if (tempCount <= 0)
                     {
@@ -773,7 +773,7 @@ public class dDispatch : MonoBehaviour {
 
                 // The last kind gets what is left, capped at its own count. So the total in ran
                 // can come out below ransu.
-                ran[fishBox[fishBox.Count - 1]] = Mathf.Min(tempCount, tempDispatchCharas[fishBox[fishBox.Count - 1]]);
+                ran[sentKinds[sentKinds.Count - 1]] = Mathf.Min(tempCount, tempDispatchCharas[sentKinds[sentKinds.Count - 1]]);
             }
 
         }
